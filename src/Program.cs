@@ -68,7 +68,7 @@ namespace JalneVo
         }
 
         // Detecta se é URL de stream (rtsp, http(s), udp, tcp, file, etc.)
-        private static bool IsUrl(string s)
+        internal static bool IsUrl(string s)
         {
             if (string.IsNullOrWhiteSpace(s)) return false;
             // Only these prefixes count as a stream; a bare "host:port" or other scheme is treated
