@@ -52,6 +52,7 @@ namespace JalneVo
         private TextBox txtLogDir;
         private Button btnBrowseLogDir;
         private Button btnAbrirLogPasta;
+        private Button btnAbrirLog;
         private Label label10;
 
         public FrmPlayerConfig()
@@ -110,7 +111,7 @@ namespace JalneVo
             numWatchdogTick.Value = Clamp(numWatchdogTick.Minimum, numWatchdogTick.Maximum, ClassGlobals.WatchdogTickMs);
             numStaleMs.Value = Clamp(numStaleMs.Minimum, numStaleMs.Maximum, ClassGlobals.StaleFrameThresholdMs);
             numFirstDelay.Value = Clamp(numFirstDelay.Minimum, numFirstDelay.Maximum, ClassGlobals.FirstRetryDelayMs);
-            numBackoffMult.Value = (decimal)ClassGlobals.BackoffMultiplier;
+            numBackoffMult.Value = Math.Min(numBackoffMult.Maximum, Math.Max(numBackoffMult.Minimum, (decimal)ClassGlobals.BackoffMultiplier));
             numMaxDelay.Value = Clamp(numMaxDelay.Minimum, numMaxDelay.Maximum, ClassGlobals.MaxRetryDelayMs);
             numCooldown.Value = Clamp(numCooldown.Minimum, numCooldown.Maximum, ClassGlobals.CooldownAfterSuccessMs);
             numMaxRetries.Value = Clamp(numMaxRetries.Minimum, numMaxRetries.Maximum, ClassGlobals.MaxConsecutiveRetries);
@@ -391,6 +392,7 @@ namespace JalneVo
             this.txtLogDir = new TextBox();
             this.btnBrowseLogDir = new Button();
             this.btnAbrirLogPasta = new Button();
+            this.btnAbrirLog = new Button();
             this.label10 = new Label();
             ((ISupportInitialize)(this.numCaching)).BeginInit();
             ((ISupportInitialize)(this.numFps)).BeginInit();
@@ -820,7 +822,7 @@ namespace JalneVo
             this.btnLimparLog.BackColor = SystemColors.Control;
             this.btnLimparLog.FlatAppearance.BorderSize = 0;
             this.btnLimparLog.FlatStyle = FlatStyle.Flat;
-            this.btnLimparLog.Location = new Point(373, 402);
+            this.btnLimparLog.Location = new Point(454, 402);
             this.btnLimparLog.Name = "btnLimparLog";
             this.btnLimparLog.Size = new Size(80, 30);
             this.btnLimparLog.TabIndex = 14;
@@ -832,7 +834,7 @@ namespace JalneVo
             // 
             this.chkDisableLog.AutoSize = true;
             this.chkDisableLog.ForeColor = Color.White;
-            this.chkDisableLog.Location = new Point(487, 410);
+            this.chkDisableLog.Location = new Point(548, 410);
             this.chkDisableLog.Name = "chkDisableLog";
             this.chkDisableLog.Size = new Size(96, 17);
             this.chkDisableLog.TabIndex = 19;
@@ -870,6 +872,19 @@ namespace JalneVo
             this.btnAbrirLogPasta.UseVisualStyleBackColor = false;
             this.btnAbrirLogPasta.Click += new EventHandler(this.btnAbrirLogPasta_Click);
             // 
+            // btnAbrirLog
+            // 
+            this.btnAbrirLog.BackColor = SystemColors.Control;
+            this.btnAbrirLog.FlatAppearance.BorderSize = 0;
+            this.btnAbrirLog.FlatStyle = FlatStyle.Flat;
+            this.btnAbrirLog.Location = new Point(373, 402);
+            this.btnAbrirLog.Name = "btnAbrirLog";
+            this.btnAbrirLog.Size = new Size(75, 30);
+            this.btnAbrirLog.TabIndex = 24;
+            this.btnAbrirLog.Text = "Abrir log";
+            this.btnAbrirLog.UseVisualStyleBackColor = false;
+            this.btnAbrirLog.Click += new EventHandler(this.btnAbrirLog_Click);
+            // 
             // label10
             // 
             this.label10.AutoSize = true;
@@ -888,6 +903,7 @@ namespace JalneVo
             this.ClientSize = new Size(779, 559);
             this.Controls.Add(this.label10);
             this.Controls.Add(this.btnAbrirLogPasta);
+            this.Controls.Add(this.btnAbrirLog);
             this.Controls.Add(this.btnBrowseLogDir);
             this.Controls.Add(this.txtLogDir);
             this.Controls.Add(this.chkDisableLog);

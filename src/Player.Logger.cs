@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace JalneVo {
@@ -15,6 +16,7 @@ namespace JalneVo {
         private static string _baseName;
         private static long _maxBytes;
         private static int _maxFiles;
+        private static int _part;
         private static LogLevel _minLevel;
 
         public static string LogDirectory { get { return _logDir; } }
@@ -36,6 +38,7 @@ namespace JalneVo {
                     // At least one file is kept even if zero or a negative count is passed.
                     _maxFiles = Math.Max(1, maxFiles);
                     _minLevel = minLevel;
+                    _part = 0;
                     OpenNewWriter();
                 } catch (Exception) {
                     _writer = null;
@@ -44,8 +47,12 @@ namespace JalneVo {
             }
         }
 
+        /// <summary>
+        /// Opens the run's next file ("player-...-4120.log", then "player-...-4120-1.log", ...) and
+        /// keeps only the newest maxFiles .log files of the folder, this one included.
+        /// </summary>
         private static void OpenNewWriter() {
-            string path = Path.Combine(_logDir, _baseName + ".log");
+            string path = Path.Combine(_logDir, _baseName + (_part > 0 ? "-" + _part : "") + ".log");
             for (int attempt = 0; attempt < 10; attempt++) {
                 try {
                     // Append with shared read/write lets another process open the log while this
@@ -56,6 +63,13 @@ namespace JalneVo {
                         AutoFlush = true
                     };
                     CurrentLogPath = path;
+                    var older = new DirectoryInfo(_logDir).GetFiles("*.log")
+                        .Where(f => f.FullName != Path.GetFullPath(path))
+                        .OrderByDescending(f => f.LastWriteTimeUtc)
+                        .Skip(_maxFiles - 1);
+                    foreach (var f in older) {
+                        try { f.Delete(); } catch { }
+                    }
                     return;
                 } catch (IOException) {
                     // Backoff grows 50, 100, ... 500 ms, so ten failed attempts wait about 2.75
@@ -78,6 +92,12 @@ namespace JalneVo {
                                                 DateTime.Now, level, message);
                     // A null writer (failed init or after Close) silently drops the line.
                     if (_writer != null) _writer.WriteLine(line);
+                    // Past maxBytes the run goes on in a new file.
+                    if (_writer != null && _writer.BaseStream.Length > _maxBytes) {
+                        _writer.Dispose();
+                        _part++;
+                        OpenNewWriter();
+                    }
                 } catch (ObjectDisposedException) {
                 } catch (IOException) {
                 } catch (Exception) {

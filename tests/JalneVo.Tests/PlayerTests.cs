@@ -1,5 +1,9 @@
+using System;
+using System.IO;
 using System.Linq;
-using System.Windows.Forms;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using Xunit;
 
 namespace JalneVo.Tests
@@ -61,6 +65,45 @@ namespace JalneVo.Tests
             }, 10000, "/nao/existe/video.mp4");
             Assert.True(shown);
             Assert.False(player);
+        }
+
+        [Fact]
+        public void StreamPlaysWithLowLatencyProfileAndSavedNetworkSettings()
+        {
+            string logs = Path.Combine(Path.GetTempPath(), "jalnevo-stream-logs");
+            Ui.WriteCfg("NetworkCachingMs=321", "RtspOverTcp=0", "Fps=0", "Scale=0.5", "Loop=0",
+                        "LogEnabled=1", "LogDirectory=" + logs);
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var http = new HttpListener();
+            http.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            http.Start();
+            var clip = File.ReadAllBytes(Ui.Clip);
+            new Thread(() =>
+            {
+                while (http.IsListening)
+                {
+                    try
+                    {
+                        var ctx = http.GetContext();
+                        ctx.Response.ContentType = "video/mp4";
+                        ctx.Response.ContentLength64 = clip.Length;
+                        ctx.Response.OutputStream.Write(clip, 0, clip.Length);
+                        ctx.Response.Close();
+                    }
+                    catch (Exception) { }
+                }
+            }) { IsBackground = true }.Start();
+
+            long time = -1;
+            try { Ui.RunMain(f => (time = Ui.Time(f)) > 500, 15000, "http://127.0.0.1:" + port + "/clip.mp4"); }
+            finally { http.Stop(); }
+
+            Assert.True(time > 500, "time " + time);
+            string log = File.ReadAllText(Qx2Logger.CurrentLogPath);
+            Assert.Contains("perfil BaixaLatencia, rtspTcp=False, caching=321 ms, fps=, escala=0.5, loop=False", log);
         }
     }
 }

@@ -18,10 +18,10 @@ namespace JalneVo.Tests
             Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "QX2Box", "player.cfg");
 
         /// <summary>
-        /// Runs JalneVo's Main on this thread as the program starts it. Every 100 ms check sees the
-        /// open windows; they are all closed once it returns true, or after timeoutMs.
+        /// Runs start (which shows windows and returns when they close) on this thread. Every 100 ms
+        /// check sees the open windows; they are all closed once it returns true, or after timeoutMs.
         /// </summary>
-        public static void RunMain(Func<Form[], bool> check, int timeoutMs, params string[] args)
+        public static void Run(Action start, Func<Form[], bool> check, int timeoutMs)
         {
             var deadline = DateTime.Now.AddMilliseconds(timeoutMs);
             var timer = new Timer { Interval = 100 };
@@ -33,8 +33,25 @@ namespace JalneVo.Tests
                 foreach (var f in forms.Reverse()) f.Close();
             };
             timer.Start();
-            try { typeof(QX2Player).Assembly.EntryPoint.Invoke(null, new object[] { args }); }
+            try { start(); }
             finally { timer.Dispose(); }
+        }
+
+        /// <summary>Runs JalneVo's Main with args as the program starts it.</summary>
+        public static void RunMain(Func<Form[], bool> check, int timeoutMs, params string[] args)
+        {
+            Run(() => typeof(QX2Player).Assembly.EntryPoint.Invoke(null, new object[] { args }), check, timeoutMs);
+        }
+
+        public static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>Presses a button later, so that a modal window it opens does not block check.</summary>
+        public static void Click(Form form, string button)
+        {
+            form.BeginInvoke((Action)(() => Find<Button>(form, button).PerformClick()));
         }
 
         /// <summary>The playing time of the player's VlcControl, -1 without a player.</summary>
