@@ -15,7 +15,7 @@ namespace JalneVo.Tests
         {
             return new[] { "WatchdogTickMs=100", "StaleFrameThresholdMs=3000", "FirstRetryDelayMs=100",
                            "BackoffMultiplier=1.5", "MaxRetryDelayMs=400", "MaxConsecutiveRetries=3",
-                           "JitterMs=0", "MinReconnectIntervalMs=0", "CooldownAfterSuccessMs=60000",
+                           "JitterMs=0", "MinReconnectIntervalMs=0", "CooldownAfterSuccessMs=60000", "Loop=0",
                            "LogEnabled=1", "LogDirectory=" + Logs };
         }
 
