@@ -79,8 +79,11 @@ namespace JalneVo
 
                 var key = line.Substring(0, idx).Trim();
                 var val = line.Substring(idx + 1).Trim();
+                int i;
+                double d;
 
-                // Unknown keys are ignored. If a key appears twice, the last occurrence wins.
+                // Unknown keys are ignored. If a key appears twice, the last occurrence wins (for a
+                // number, the last one that parses).
                 switch (key)
                 {
                     case nameof(RtspOverTcp):
@@ -89,20 +92,19 @@ namespace JalneVo
                         RtspOverTcp = val == "1" || val.Equals("true", StringComparison.OrdinalIgnoreCase);
                         break;
                     case nameof(NetworkCachingMs):
-                        // A value that fails to parse still overwrites the field, because TryParse
-                        // sets its out argument to 0 on failure, so a bad entry gives 0 rather
-                        // than the default. Integers are parsed with the current culture, while
-                        // the doubles use the invariant culture.
-                        int.TryParse(val, out NetworkCachingMs);
+                        // A value that fails to parse leaves the field unchanged. Integers are
+                        // parsed with the current culture, while the doubles use the invariant
+                        // culture.
+                        if (int.TryParse(val, out i)) NetworkCachingMs = i;
                         break;
                     case nameof(Fps):
-                        int.TryParse(val, out Fps);
+                        if (int.TryParse(val, out i)) Fps = i;
                         break;
                     case nameof(Scale):
                         // This uses the invariant culture, so "0.5" reads the same on every locale
                         // and matches what Save writes. With NumberStyles.Any, thousands
                         // separators and currency signs are also accepted.
-                        double.TryParse(val, NumberStyles.Any, CultureInfo.InvariantCulture, out Scale);
+                        if (double.TryParse(val, NumberStyles.Any, CultureInfo.InvariantCulture, out d)) Scale = d;
                         break;
                     case nameof(Loop):
                         Loop = val == "1" || val.Equals("true", StringComparison.OrdinalIgnoreCase);
@@ -130,31 +132,31 @@ namespace JalneVo
 
                     // 看门狗与重试参数
                     case nameof(WatchdogTickMs):
-                        int.TryParse(val, out WatchdogTickMs);
+                        if (int.TryParse(val, out i)) WatchdogTickMs = i;
                         break;
                     case nameof(StaleFrameThresholdMs):
-                        int.TryParse(val, out StaleFrameThresholdMs);
+                        if (int.TryParse(val, out i)) StaleFrameThresholdMs = i;
                         break;
                     case nameof(FirstRetryDelayMs):
-                        int.TryParse(val, out FirstRetryDelayMs);
+                        if (int.TryParse(val, out i)) FirstRetryDelayMs = i;
                         break;
                     case nameof(BackoffMultiplier):
-                        double.TryParse(val, NumberStyles.Any, CultureInfo.InvariantCulture, out BackoffMultiplier);
+                        if (double.TryParse(val, NumberStyles.Any, CultureInfo.InvariantCulture, out d)) BackoffMultiplier = d;
                         break;
                     case nameof(MaxRetryDelayMs):
-                        int.TryParse(val, out MaxRetryDelayMs);
+                        if (int.TryParse(val, out i)) MaxRetryDelayMs = i;
                         break;
                     case nameof(CooldownAfterSuccessMs):
-                        int.TryParse(val, out CooldownAfterSuccessMs);
+                        if (int.TryParse(val, out i)) CooldownAfterSuccessMs = i;
                         break;
                     case nameof(MaxConsecutiveRetries):
-                        int.TryParse(val, out MaxConsecutiveRetries);
+                        if (int.TryParse(val, out i)) MaxConsecutiveRetries = i;
                         break;
                     case nameof(JitterMs):
-                        int.TryParse(val, out JitterMs);
+                        if (int.TryParse(val, out i)) JitterMs = i;
                         break;
                     case nameof(MinReconnectIntervalMs):
-                        int.TryParse(val, out MinReconnectIntervalMs);
+                        if (int.TryParse(val, out i)) MinReconnectIntervalMs = i;
                         break;
 
                     // 日志
