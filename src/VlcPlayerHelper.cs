@@ -85,7 +85,7 @@ namespace JalneVo
         }
 
         /// <summary>
-        /// Extra options do player (ctrl.Configuration.Player.ExtraOptions).
+        /// Extra options do player (ctrl.VlcMediaplayerOptions).
         /// </summary>
         public static string[] ExtraPlayerOptions(VlcPerfil perfil, bool semAudio = false)
         {
@@ -104,8 +104,8 @@ namespace JalneVo
                     break;
                 case VlcPerfil.LinkInstavel:
                     e.Add("--http-reconnect");
-                    // The timeout is in milliseconds, so 15000 is 15 seconds.
-                    e.Add("--network-timeout=15000");
+                    // The TCP connection timeout is in milliseconds, so 15000 is 15 seconds.
+                    e.Add("--ipv4-timeout=15000");
                     break;
             }
             return e.ToArray();

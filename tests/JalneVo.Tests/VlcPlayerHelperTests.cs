@@ -22,7 +22,7 @@ namespace JalneVo.Tests
             Assert.Equal(new[] { "--no-video-title-show" }, VlcPlayerHelper.ExtraPlayerOptions(VlcPerfil.Estavel));
             Assert.Equal(new[] { "--no-video-title-show", "--no-audio", "--drop-late-frames", "--skip-frames" },
                          VlcPlayerHelper.ExtraPlayerOptions(VlcPerfil.Mosaico, true));
-            Assert.Equal(new[] { "--no-video-title-show", "--http-reconnect", "--network-timeout=15000" },
+            Assert.Equal(new[] { "--no-video-title-show", "--http-reconnect", "--ipv4-timeout=15000" },
                          VlcPlayerHelper.ExtraPlayerOptions(VlcPerfil.LinkInstavel));
         }
     }
