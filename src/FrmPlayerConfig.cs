@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using JalneVo;
 
 namespace JalneVo
 {
@@ -117,7 +116,6 @@ namespace JalneVo
             numMaxRetries.Value = Clamp(numMaxRetries.Minimum, numMaxRetries.Maximum, ClassGlobals.MaxConsecutiveRetries);
             numJitter.Value = Clamp(numJitter.Minimum, numJitter.Maximum, ClassGlobals.JitterMs);
 
-            // Diretório de log no Carregar():
             chkDisableLog.Checked = !ClassGlobals.LogEnabled;
             // A null directory shows as empty text. Salvar turns blank text back into null, so the
             // value survives a load and save unchanged.
@@ -146,7 +144,6 @@ namespace JalneVo
             ClassGlobals.MaxConsecutiveRetries = (int)numMaxRetries.Value;
             ClassGlobals.JitterMs = (int)numJitter.Value;
 
-            // Diretório de log no Salvar():
             ClassGlobals.LogEnabled = !chkDisableLog.Checked;
             // Empty or whitespace-only text is stored as null rather than as an empty path. Any
             // other text is trimmed.
@@ -163,7 +160,7 @@ namespace JalneVo
         {
             if (v < (int)min) return min;
             if (v > (int)max) return max;
-            return (decimal)v;
+            return v;
         }
 
         private void btnSalvar_Click(object sender, EventArgs e)
