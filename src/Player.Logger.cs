@@ -77,7 +77,7 @@ namespace JalneVo {
                     System.Threading.Thread.Sleep(50 * (attempt + 1));
                 }
             }
-            // Give up — 静かに無効化
+            // Give up: logging is quietly turned off.
             try { _writer?.Dispose(); } catch { }
             _writer = null;
             CurrentLogPath = null;
