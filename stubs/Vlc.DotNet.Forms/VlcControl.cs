@@ -19,7 +19,6 @@ namespace Vlc.DotNet.Forms
         public string[] VlcMediaplayerOptions { get; set; }
 
         // libvlc raises these on its own threads.
-        public event EventHandler Playing;
         public event EventHandler EncounteredError;
         public event EventHandler EndReached;
 
@@ -39,7 +38,6 @@ namespace Vlc.DotNet.Forms
                 _player = new MediaPlayer(_libVlc) { EnableMouseInput = false, EnableKeyInput = false };
                 // Under Mono on X11 a control's Handle is its X window id.
                 _player.XWindow = (uint)Handle.ToInt64();
-                _player.Playing += (s, e) => Playing?.Invoke(this, EventArgs.Empty);
                 _player.EncounteredError += (s, e) => EncounteredError?.Invoke(this, EventArgs.Empty);
                 _player.EndReached += (s, e) => EndReached?.Invoke(this, EventArgs.Empty);
             }
